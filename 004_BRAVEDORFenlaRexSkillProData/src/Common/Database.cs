@@ -1,0 +1,12 @@
+using System.Data.SqlClient;
+
+
+namespace BRAVEDOR.FenlaRex.SkillPro.Data.Common
+{
+	public class Database
+	{
+        public Database()
+		{
+		}
+	}
+}
