@@ -1,6 +1,8 @@
 using System;
 using System.Configuration;
+using System.Data.Common;
 using System.IO;
+using System.Transactions;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using BRAVEDOR.FenlaRex.SkillPro.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data.SqlCe;
@@ -33,6 +35,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Data
             // The configured string holds a |ApplicationData| placeholder that must be swapped for
             // a real folder before the engine can open the file.
             connectionString = connectionString.Replace("|ApplicationData|", applicationDataFolder);
+            CreateDatabaseIfMissing(connectionString, "SkillPro.sql");
             SqlCeDatabase database = new SqlCeDatabase(connectionString);
             return database;
         }
@@ -64,9 +67,43 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Data
             Logger.LogEntry(String.Format("Database Location: {0}", connectionString.Substring(0, connectionString.Length - 8) + "*****"), true);
 
             Logger.LogEntry("Initializing occupational database", true);
+            CreateDatabaseIfMissing(connectionString, "Occupation.sql");
             SqlCeDatabase database = new SqlCeDatabase(connectionString);
             Logger.LogEntry("Occupational database initializing Complate", true);
             return database;
+        }
+
+        /// <summary>
+        /// A database file that does not exist yet is created and filled from its script, shipped
+        /// in this assembly, in one transaction.
+        /// </summary>
+        private static void CreateDatabaseIfMissing(string connectionString, string scriptName)
+        {
+            DbConnectionStringBuilder builder = new DbConnectionStringBuilder() { ConnectionString = connectionString };
+            if (File.Exists(builder["Data Source"].ToString()))
+                return;
+
+            new SqlCeEngine(connectionString).CreateDatabase();
+            string script;
+            using (StreamReader reader = new StreamReader(typeof(AssemblyFramework).Assembly.GetManifestResourceStream("BRAVEDOR.FenlaRex.SkillPro.Data.Scripts." + scriptName)))
+            {
+                script = reader.ReadToEnd();
+            }
+            SqlCeDatabase database = new SqlCeDatabase(connectionString);
+            using (TransactionScope scope = new TransactionScope())
+            {
+                foreach (string statement in script.Split(';'))
+                {
+                    if (statement.Trim().Length > 0)
+                    {
+                        using (DbCommand command = database.GetSqlStringCommand(statement))
+                        {
+                            database.ExecuteNonQuery(command);
+                        }
+                    }
+                }
+                scope.Complete();
+            }
         }
     }
 }

@@ -162,7 +162,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Data
 
                         // A null RaceId leaves the value set by the SME constructor; the same
                         // holds for Age when it is not numeric.
-                        if (AssemblyFramework.IsNumeric(dataReader["RaceId"].ToString()))
+                        if (BRAVEDOR.FenlaRex.SkillPro.Common.AssemblyFramework.IsNumeric(dataReader["RaceId"].ToString()))
                             sme.RaceId = Convert.ToInt32(dataReader["RaceId"].ToString());
                         sme.RaceDesc = dataReader["RaceDesc"].ToString();
 
@@ -170,7 +170,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Data
                         // throws here.
                         sme.JobStatus = Convert.ToInt32(dataReader["JobStatusId"].ToString());
 
-                        if (AssemblyFramework.IsNumeric(dataReader["Age"].ToString()))
+                        if (BRAVEDOR.FenlaRex.SkillPro.Common.AssemblyFramework.IsNumeric(dataReader["Age"].ToString()))
                             sme.Age = dataReader["Age"].ToString();
 
                         sme.EmployedYears = dataReader["EmployedYears"].ToString();

@@ -252,9 +252,9 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Data
                                     String skillTypeDesc = dataReader["SkillTypeDesc"].ToString();
                                     // Null EntryId or EffectiveLevelId reads back as 0, mirroring
                                     // the null written for 0 in Save.
-                                    if (AssemblyFramework.IsNumeric(dataReader["EntryId"].ToString()))
+                                    if (BRAVEDOR.FenlaRex.SkillPro.Common.AssemblyFramework.IsNumeric(dataReader["EntryId"].ToString()))
                                         entryId = Convert.ToInt32(dataReader["EntryId"].ToString());
-                                    if (AssemblyFramework.IsNumeric(dataReader["EffectiveLevelId"].ToString()))
+                                    if (BRAVEDOR.FenlaRex.SkillPro.Common.AssemblyFramework.IsNumeric(dataReader["EffectiveLevelId"].ToString()))
                                         effectiveLevelId = Convert.ToInt32(dataReader["EffectiveLevelId"].ToString());
                                     String entryDesc = dataReader["EntryDesc"].ToString();
                                     String effectiveLevelDesc = dataReader["EffectiveLevelDesc"].ToString();
@@ -288,7 +288,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Data
                                     String skillLevelReason = dataReader["SkillLevelReason"].ToString();
 
                                     Int32 skillLevelId = 0;
-                                    if (AssemblyFramework.IsNumeric(dataReader["SkillLevelId"].ToString()))
+                                    if (BRAVEDOR.FenlaRex.SkillPro.Common.AssemblyFramework.IsNumeric(dataReader["SkillLevelId"].ToString()))
                                         skillLevelId = Convert.ToInt32(dataReader["SkillLevelId"].ToString());
                                     String skillLevelDesc = String.Empty;
                                     // The rating description is read only when a level is set; a

@@ -122,7 +122,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Data
                 dataBase.AddInParameter(dbCommand, "@InternalId",
                         DbType.Guid, user.InternalId);
                 dataBase.AddInParameter(dbCommand, "@Password",
-                        DbType.String, user.Password);
+                        DbType.String, password);
                 dataBase.AddInParameter(dbCommand, "@Expired",
                         DbType.Byte, user.Expired);
                 dataBase.ExecuteNonQuery(dbCommand);

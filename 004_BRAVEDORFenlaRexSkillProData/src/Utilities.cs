@@ -22,7 +22,12 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Data
 
     public static List<KeyValueEntity> RetrieveSkillTypes()
     {
-      return RetrieveList(Queries.RetrieveProfileSkillTypes, "SkillTypeId", "SkillTypeDesc");
+      SqlCeDatabase dataBase = AssemblyFramework.SkillProDatabase();
+      using (DbCommand dbCommand = dataBase.GetSqlStringCommand(Queries.RetrieveProfileSkillTypes))
+      {
+        dataBase.AddInParameter(dbCommand, "@ProfileId", DbType.Int32, 0);
+        return RetrieveList(dataBase, dbCommand, "SkillTypeId", "SkillTypeDesc");
+      }
     }
 
     #region Generrics
@@ -34,7 +39,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Data
     internal static List<KeyValueEntity> RetrieveList(String queryKey, String columnId, String columnDesc)
     {
       List<KeyValueEntity> retList = new List<KeyValueEntity>();
-      SqlCeDatabase dataBase = sCMN.AssemblyFramework.SkillProDatabase();
+      SqlCeDatabase dataBase = AssemblyFramework.SkillProDatabase();
       using (DbCommand dbCommand = dataBase.GetSqlStringCommand(queryKey))
       {
         retList = RetrieveList(dataBase, dbCommand, columnId, columnDesc);
@@ -78,7 +83,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Data
     /// </summary>
     public static void UpdateSkillProDatabase()
     {
-      SqlCeDatabase dataBase = sCMN.AssemblyFramework.SkillProDatabase();
+      SqlCeDatabase dataBase = AssemblyFramework.SkillProDatabase();
       //Version 10.?.0 - Add ONETVersion column, if it doesn't exist
       using (DbCommand dbCmdAddONETVersionColumn = dataBase.GetSqlStringCommand(Queries.AddONETVersionColumn))
       {

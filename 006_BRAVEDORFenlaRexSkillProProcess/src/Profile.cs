@@ -568,7 +568,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Process
                 profileSession.Skills = skills.ToArray();
 
                 List<SubjectMatterExpert> subjectMatterExperts = new List<SubjectMatterExpert>();
-                foreach (SME sme in session.SMEs)
+                foreach (Common.Data.SME sme in session.SMEs)
                 {
                     SubjectMatterExpert expert = new SubjectMatterExpert();
                     expert.Name = sme.Name;
