@@ -10,6 +10,7 @@ using BRAVEDOR.FenlaRex.SkillPro.Process.Security;
 using BRAVEDOR.FenlaRex.SkillPro.UI.Common;
 using Analyst = BRAVEDOR.FenlaRex.SkillPro.Common.Data.Analyst;
 using AnalystProcess = BRAVEDOR.FenlaRex.SkillPro.Process.Analyst;
+using AssemblyFramework = BRAVEDOR.FenlaRex.SkillPro.UI.Common.AssemblyFramework;
 
 namespace BRAVEDOR.FenlaRex.SkillPro.UI
 {

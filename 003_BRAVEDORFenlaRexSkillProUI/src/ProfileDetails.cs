@@ -7,7 +7,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
-using GemBox.Document;
 using BRAVEDOR.Common.UI.CustomListControl;
 using BRAVEDOR.FenlaRex.SkillPro.Common.Data;
 using BRAVEDOR.FenlaRex.SkillPro.UI.Common;

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Reflection;
 using BRAVEDOR.FenlaRex.SkillPro.UI;
 using BRAVEDOR.FenlaRex.SkillPro.UI.Common;
-using BRAVEDOR.FenlaRex.SkillPro.UI.Common.AssemblyFramework;
+using static BRAVEDOR.FenlaRex.SkillPro.UI.Common.AssemblyFramework;
 using BRAVEDOR.FenlaRex.SkillPro.Process;
 
 namespace BRAVEDOR.FenlaRex.SkillPro.UI

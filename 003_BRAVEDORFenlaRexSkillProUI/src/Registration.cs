@@ -7,7 +7,7 @@ using BRAVEDOR.FenlaRex.SkillPro.Process;
 using BRAVEDOR.FenlaRex.SkillPro.Common.Data;
 using BRAVEDOR.FenlaRex.SkillPro.UI;
 using BRAVEDOR.FenlaRex.SkillPro.UI.Common;
-using BRAVEDOR.FenlaRex.SkillPro.UI.Common.AssemblyFramework;
+using static BRAVEDOR.FenlaRex.SkillPro.UI.Common.AssemblyFramework;
 using BRAVEDOR.FenlaRex.License.LicenseFileReader;
 
 namespace BRAVEDOR.FenlaRex.SkillPro.UI

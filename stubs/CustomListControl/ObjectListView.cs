@@ -11,7 +11,7 @@ using System.Windows.Forms;
 
 namespace BRAVEDOR.Common.UI.CustomListControl
 {
-    public class ObjectListView : ListView
+    public class ObjectListView : ListView, ISupportInitialize
     {
         public enum CellEditActivateMode
         {
@@ -115,6 +115,18 @@ namespace BRAVEDOR.Common.UI.CustomListControl
         public int SelectedIndex
         {
             set { SelectedItem = value >= 0 && value < Items.Count ? Items[value] : null; }
+        }
+
+        public void BeginInit()
+        {
+        }
+
+        /// <summary>
+        /// The designer's settings are in place: the rows are built.
+        /// </summary>
+        public void EndInit()
+        {
+            BuildList();
         }
 
         public void SetObjects(IEnumerable models)
@@ -280,8 +292,8 @@ namespace BRAVEDOR.Common.UI.CustomListControl
 
         internal void OnDropped(ModelDropEventArgs e)
         {
-            Dropped?.Invoke(this, e);
             ModelDropped?.Invoke(this, e);
+            Dropped?.Invoke(this, e);
         }
 
         protected override void OnColumnWidthChanged(ColumnWidthChangedEventArgs e)

@@ -158,6 +158,12 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI.Common
 
         public static Tasks TaskList()
         {
+            // Derive the task list from the jobs fetched so far
+            if (m_taskList.Count == 0)
+            {
+                PopulateTasks();
+            }
+
             return m_taskList;
         }
 
@@ -177,7 +183,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI.Common
                 {
                     using (HttpClient client = new HttpClient())
                     {
-                        client.BaseAddress = new Uri("https://services.onetcenter.org/ws/online/");
+                        client.BaseAddress = new Uri(Properties.Settings.Default.OccupationsServiceAddress);
                         client.DefaultRequestHeaders.Accept.Clear();
                         client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/xml"));
                         client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes(string.Format("{0}:{1}", "<onet-username>", "<onet-password>"))));
@@ -227,7 +233,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI.Common
                 {
                     using (HttpClient client = new HttpClient())
                     {
-                        client.BaseAddress = new Uri("https://services.onetcenter.org/ws/online/");
+                        client.BaseAddress = new Uri(Properties.Settings.Default.OccupationsServiceAddress);
                         client.DefaultRequestHeaders.Accept.Clear();
                         client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/xml"));
                         client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes(string.Format("{0}:{1}", "<onet-username>", "<onet-password>"))));
