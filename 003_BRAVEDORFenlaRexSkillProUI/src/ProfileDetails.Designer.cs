@@ -78,7 +78,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI
             this.colSetupOccupationalTaskCode = Column("OccupationalTaskCode", "Task Code", 80);
             AddColumns(this.lvTaskSetup, this.colSetupGroupName, this.colSetupCode, this.colSetupDescription, this.colSetupOccupationalJobNumber, this.colSetupOccupationalTaskCode);
             this.lvTaskSetup.CellEditActivation = ObjectListView.CellEditActivateMode.DoubleClick;
-            this.lvTaskSetup.CellEditFinished += (sender, e) => this.taskIsDirty = true;
+            this.lvTaskSetup.CellEditFinished += new System.EventHandler<CellEditEventArgs>(this.TaskGrid_CellEditFinished);
             this.tabCreateTasks.Controls.Add(this.lvTaskSetup);
             // 
             // tabEditTasks
@@ -93,7 +93,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI
             this.colRatingCriticality = Column("ImportanceRounded", "Criticality", 70);
             AddColumns(this.lvTaskRating, this.colRatingGroupName, this.colRatingCode, this.colRatingDescription, this.colRatingImportance, this.colTotalRatings, this.colSMECount, this.colRatingCriticality);
             this.lvTaskRating.CellEditActivation = ObjectListView.CellEditActivateMode.DoubleClick;
-            this.lvTaskRating.CellEditFinished += (sender, e) => this.taskIsDirty = true;
+            this.lvTaskRating.CellEditFinished += new System.EventHandler<CellEditEventArgs>(this.TaskGrid_CellEditFinished);
             this.tabEditTasks.Controls.Add(this.lvTaskRating);
             // 
             // tabLinkTasks

@@ -163,7 +163,10 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI
             InputBox box = new InputBox("Please enter the task description:", "Add Custom Task", 355);
             if (box.ShowDialog() == DialogResult.OK && box.Response.Trim().Length > 0)
             {
-                CurrentGrid.SelectedIndex = AddNewTask(new Tasks() { new Task("", 0, box.Response.Trim()) });
+                Task task = new Task("", 0, box.Response.Trim());
+                AddNewTask(new Tasks() { task });
+                RemoveEmptyRow(task.GroupName);
+                CurrentGrid.SelectedIndex = CurrentGrid.Objects.Cast<object>().ToList().IndexOf(task);
             }
         }
 
@@ -325,6 +328,15 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI
                     task.GroupName = target.GroupName;
             }
             ReorderTasks(grid, true);
+        }
+
+        /// <summary>
+        /// A task edited in place is saved with the tab, and its group loses its empty row.
+        /// </summary>
+        private void TaskGrid_CellEditFinished(object sender, CellEditEventArgs e)
+        {
+            taskIsDirty = true;
+            RemoveEmptyRow(((Task)e.RowObject).GroupName);
         }
 
         /// <summary>

@@ -179,11 +179,12 @@ namespace BRAVEDOR.Common.UI.CustomListControl
         }
 
         /// <summary>
-        /// One row per model; with groups shown, rows are ordered by group (stable) and each group
+        /// One row per model (an open cell edit is kept first); with groups shown, rows are ordered by group (stable) and each group
         /// is a ListViewGroup.
         /// </summary>
         public void BuildList()
         {
+            FinishCellEdit(true);
             BeginUpdate();
             Items.Clear();
             Groups.Clear();
