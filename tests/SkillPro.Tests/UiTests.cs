@@ -30,6 +30,10 @@ namespace SkillPro.Tests
             {
                 Assert.IsType<Login>(ui.Screen);
                 Assert.Contains(UiDriver.Find<ObjectListView>(ui.Screen, "lvRegisteredAnalysts").Items.Cast<ListViewItem>(), i => i.SubItems[1].Text == "Ann601");
+                ui.Menu("skillProTipsToolStripMenuItem");
+                Assert.True(UiDriver.Find<SplitContainer>(ui.Screen, "splitContainer1").Panel2Collapsed);
+                ui.Menu("skillProTipsToolStripMenuItem");
+                Assert.False(UiDriver.Find<SplitContainer>(ui.Screen, "splitContainer1").Panel2Collapsed);
 
                 LogIn(ui, 601, "wrong");
                 Assert.Contains("Authentication Failed: Invalid Password", ui.Messages);
@@ -200,6 +204,102 @@ namespace SkillPro.Tests
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control owner)
         {
             return owner.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
+        }
+
+        private static void AnswerFileDialog(UiDriver ui, string file, string button)
+        {
+            ui.Then(form =>
+            {
+                AllControls(form).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                AllControls(form).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
+            });
+        }
+
+        private static void AnswerInputBox(UiDriver ui, string response)
+        {
+            ui.Then(form => { ((InputBox)form).Response = response; form.DialogResult = DialogResult.OK; });
+        }
+
+        /// <summary>
+        /// Logs the analyst in and opens their first profile from Manage my profiles.
+        /// </summary>
+        private static Form OpenProfile(UiDriver ui, int analystId)
+        {
+            LogIn(ui, analystId, "DEFAULT_PASSWORD_PLACEHOLDER");
+            UiDriver.Find<RadioButton>(ui.Screen, "optManageExisting").Checked = true;
+            ui.Click(ui.Screen, "btnNext");
+            UiDriver.Find<ObjectListView>(ui.Screen, "lvProfiles").SelectedIndex = 0;
+            ui.Click(ui.Screen, "btnOpen");
+            return ui.Screen;
+        }
+
+        [Fact]
+        public void SMEsAreEditedAndDeletedAndASessionIsDeleted()
+        {
+            TestData.SaveAnalyst(614);
+            var saved = TestData.SaveLinkedProfile(614);
+            using (UiDriver ui = new UiDriver())
+            {
+                Form details = OpenProfile(ui, 614);
+                UiDriver.Find<TabControl>(details, "tabControl").SelectedIndex = 5;
+                ui.Pump();
+                ObjectListView smes = UiDriver.Find<ObjectListView>(details, "lvSME");
+                smes.SelectedIndex = 0;
+                ui.Then(form =>
+                {
+                    Assert.Equal("Sam 1", UiDriver.Find<TextBox>(form, "txtName").Text);
+                    UiDriver.Find<TextBox>(form, "txtJobTitle").Text = "Shift Lead";
+                    UiDriver.Find<Button>(form, "btnOK").PerformClick();
+                });
+                ui.Click(details, "btnEditSME");
+                Assert.Equal("Shift Lead", new BRAVEDOR.FenlaRex.SkillPro.Process.SME().RetrieveSMEs(saved.Sessions[0].SessionId).Single().JobTitle);
+
+                smes.SelectedIndex = 0;
+                ui.Menu("deleteToolStripMenuItem");
+                Assert.Empty(smes.Items);
+                Assert.Empty(new BRAVEDOR.FenlaRex.SkillPro.Process.SME().RetrieveSMEs(saved.Sessions[0].SessionId));
+
+                UiDriver.Invoke(details, "lnkDeleteSession_LinkClicked", null, null);
+                ui.Pump();
+                Assert.Equal("Session 2", UiDriver.Find<TextBox>(details, "txtSessionName").Text);
+            }
+            Assert.Equal(new[] { saved.Sessions[1].SessionId }, new BRAVEDOR.FenlaRex.SkillPro.Process.Profile().RetrieveProfile(saved.ProfileId).Sessions.Select(s => s.SessionId));
+        }
+
+        [Fact]
+        public void TaskMenuAddsDeletesAndExportsTasks()
+        {
+            TestData.SaveAnalyst(613);
+            int sessionId = TestData.SaveLinkedProfile(613).Sessions[0].SessionId;
+            string export = System.IO.Path.Combine(TestData.Folder, "export.txt");
+            using (UiDriver ui = new UiDriver())
+            {
+                Form details = OpenProfile(ui, 613);
+                UiDriver.Find<TabControl>(details, "tabControl").SelectedIndex = 1;
+                ui.Pump();
+                ObjectListView setup = UiDriver.Find<ObjectListView>(details, "lvTaskSetup");
+
+                setup.SelectedIndex = 4;
+                AnswerInputBox(ui, "Deburr parts");
+                ui.Menu("addCustomTaskToolStripMenuItem");
+                AnswerInputBox(ui, "Finishing");
+                ui.Menu("addGroupTaskToolStripMenuItem");
+                setup.SelectedIndex = 1;
+                ui.Menu("deleteToolStripMenuItem");
+                AnswerFileDialog(ui, export, "Save");
+                ui.Menu("exportTasksToolStripMenuItem");
+
+                Assert.Equal(new[] { "", "Task 1.2", "Task 1.3", "Task 1.4", "Task 1.5", "Deburr parts" },
+                    setup.Objects.Cast<BRAVEDOR.FenlaRex.SkillPro.Common.Data.Task>().Select(t => t.Description));
+                Assert.Equal(new[] { "", "Task 1.2", "Task 1.3", "Task 1.4", "Task 1.5", "Deburr parts" },
+                    System.IO.File.ReadAllLines(export, System.Text.Encoding.GetEncoding(1252)));
+                ui.Click(details, "btnPrevious");
+            }
+
+            var tasks = new BRAVEDOR.FenlaRex.SkillPro.Data.Task().RetrieveTasks(sessionId);
+            Assert.Equal(new[] { "Finishing", "Machining", "Machining", "Machining", "Machining", "Machining" }, tasks.Select(t => t.GroupName));
+            Assert.Equal(new[] { "", "Task 1.2", "Task 1.3", "Task 1.4", "Task 1.5", "Deburr parts" }, tasks.Select(t => t.Description));
+            Assert.Equal(new[] { 1.0, 2.0, 3.0, 4.0, 5.0, 6.0 }, tasks.Select(t => t.OrderId));
         }
 
         [Fact]
