@@ -16,7 +16,6 @@ namespace BRAVEDOR.Common.UI.CustomListControl
         public enum CellEditActivateMode
         {
             None,
-            SingleClick,
             DoubleClick
         }
 
@@ -179,8 +178,8 @@ namespace BRAVEDOR.Common.UI.CustomListControl
         }
 
         /// <summary>
-        /// One row per model (an open cell edit is kept first); with groups shown, rows are ordered by group (stable) and each group
-        /// is a ListViewGroup.
+        /// One row per model (an open cell edit is kept first); with groups shown, rows are ordered
+        /// by group (stable) and each group is a ListViewGroup.
         /// </summary>
         public void BuildList()
         {
@@ -273,19 +272,8 @@ namespace BRAVEDOR.Common.UI.CustomListControl
         protected override void OnMouseDoubleClick(MouseEventArgs e)
         {
             base.OnMouseDoubleClick(e);
-            if (CellEditActivation == CellEditActivateMode.DoubleClick) EditAt(e.Location);
-        }
-
-        protected override void OnMouseClick(MouseEventArgs e)
-        {
-            base.OnMouseClick(e);
-            if (CellEditActivation == CellEditActivateMode.SingleClick) EditAt(e.Location);
-        }
-
-        private void EditAt(Point location)
-        {
-            ListViewHitTestInfo hit = HitTest(location);
-            if (hit.Item is OLVListItem item && hit.SubItem != null)
+            ListViewHitTestInfo hit = HitTest(e.Location);
+            if (CellEditActivation == CellEditActivateMode.DoubleClick && hit.Item is OLVListItem item && hit.SubItem != null)
             {
                 EditSubItem(item, item.SubItems.IndexOf(hit.SubItem));
             }
@@ -400,11 +388,6 @@ namespace BRAVEDOR.Common.UI.CustomListControl
         /// </summary>
         public void PutValue(object model, string text)
         {
-            if (model is System.Data.DataRowView row)
-            {
-                row[AspectName] = text;
-                return;
-            }
             PropertyDescriptor property = TypeDescriptor.GetProperties(model)[AspectName];
             if (property == null || property.IsReadOnly) return;
             try

@@ -27,23 +27,10 @@ namespace SkillPro.Services
             listener.BeginGetContext(Answer, null);
         }
 
-        public void Stop()
-        {
-            listener.Close();
-        }
-
         private void Answer(IAsyncResult result)
         {
-            HttpListenerContext context;
-            try
-            {
-                context = listener.EndGetContext(result);
-                listener.BeginGetContext(Answer, null);
-            }
-            catch (Exception e) when (e is ObjectDisposedException || e is HttpListenerException)
-            {
-                return;
-            }
+            HttpListenerContext context = listener.EndGetContext(result);
+            listener.BeginGetContext(Answer, null);
 
             string[] path = context.Request.Url.AbsolutePath.Substring(basePath.Length).Trim('/').Split('/');
             string authorization = context.Request.Headers["Authorization"];

@@ -7,7 +7,6 @@ using System.Configuration;
 using BRAVEDOR.FenlaRex.SkillPro.Common.Data;
 using Mono.Data.Sqlite;
 using Xunit;
-using static BRAVEDOR.FenlaRex.SkillPro.Common.AssemblyFramework;
 using ProfileProcess = BRAVEDOR.FenlaRex.SkillPro.Process.Profile;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]

@@ -14,10 +14,5 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Common.Data
             Key = key;
             Value = value;
         }
-
-        public override string ToString()
-        {
-            return Value;
-        }
     }
 }
