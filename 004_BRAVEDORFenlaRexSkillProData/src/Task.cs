@@ -152,6 +152,18 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Data
                         task.OccupationalTaskCode =
                             reader["OccupationalTaskCd"].ToString();
                         if (BRAVEDOR.FenlaRex.SkillPro.Common.AssemblyFramework.IsNumeric
+                            (reader["Importance"].ToString()))
+                        {
+                            task.Importance =
+                                System.Convert.ToDouble(reader["Importance"].ToString());
+                        }
+                        if (BRAVEDOR.FenlaRex.SkillPro.Common.AssemblyFramework.IsNumeric
+                            (reader["ImportanceRounded"].ToString()))
+                        {
+                            task.ImportanceRounded =
+                                System.Convert.ToDouble(reader["ImportanceRounded"].ToString());
+                        }
+                        if (BRAVEDOR.FenlaRex.SkillPro.Common.AssemblyFramework.IsNumeric
                             (reader["SMECount"].ToString()))
                         {
                             task.SMECount =

@@ -29,11 +29,14 @@ namespace SkillPro.Tests
         {
             Analyst analyst = TestData.SaveAnalyst(531);
             Profile profile = TestData.SaveLinkedProfile(531);
-            profile.Partners.Add("77");
-            profile.SummarySessionId = profile.Sessions[1].SessionId;
             Session session = profile.Sessions[0];
             foreach (var task in session.Tasks) task.ImportanceRounded = 3;
             session.Tasks[0].Importance = 2.45;
+            session.TasksIsDirty = true;
+            profile.CurrentSessionIndex = 0;
+            profile = new ProfileProcess().Save(profile, true);
+            profile.Partners.Add("77");
+            profile.SummarySessionId = profile.Sessions[1].SessionId;
             Session reconciliation = new Session() { SessionName = "Recon", Type = SessionTypes.Reconciliation };
             reconciliation.SMEs.Add(new SME() { Name = "Rita", JobTitle = "Welder", Age = "n/a", AT = 1, BW = 1, WO = 1, GL = 1 });
             profile.Sessions.Add(reconciliation);

@@ -55,6 +55,24 @@ namespace SkillPro.Tests
         }
 
         [Fact]
+        public void StoredProfileIsValidatedAsReadBack()
+        {
+            Analyst analyst = TestData.SaveAnalyst(525);
+            ProfileProcess process = new ProfileProcess();
+            Profile profile = TestData.SaveLinkedProfile(525);
+            Session session = profile.Sessions[0];
+            session.Tasks.RemoveRange(0, 2);
+            session.Tasks[0].Importance = -1;
+            session.TasksIsDirty = true;
+            profile.CurrentSessionIndex = 0;
+            process.Save(profile);
+
+            var errors = process.ValidateProfile(process.RetrieveProfile(profile.ProfileId), analyst);
+
+            Assert.Equal(new[] { ValidationTypes.LinkedTasks, ValidationTypes.TaskImportance }, errors.Select(e => e.ErrorType).ToArray());
+        }
+
+        [Fact]
         public void FourSummarizedProfilesBlockAnother()
         {
             Analyst analyst = TestData.SaveAnalyst(524);

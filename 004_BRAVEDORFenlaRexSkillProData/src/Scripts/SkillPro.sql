@@ -5,7 +5,7 @@ CREATE TABLE Profile (ProfileId INTEGER PRIMARY KEY AUTOINCREMENT, AnalystId int
 CREATE TABLE Partner (ProfileId int NOT NULL, PartnerNumber nvarchar(20));
 CREATE TABLE ProfileSkillType (ProfileId int NOT NULL, SkillTypeId int NOT NULL);
 CREATE TABLE Session (SessionId INTEGER PRIMARY KEY AUTOINCREMENT, ProfileId int NOT NULL, SessionName nvarchar(100), SessionDate datetime, City nvarchar(100), State nvarchar(2), Type nchar(2), Disabled bit NOT NULL DEFAULT 0);
-CREATE TABLE Task (TaskId INTEGER PRIMARY KEY, SessionId int NOT NULL, GroupName nvarchar(100), OrderId float, OccupationalJobCd nvarchar(20), OccupationalTaskCd nvarchar(20), Description ntext, Importance float, ImportanceRounded float);
+CREATE TABLE Task (TaskId INTEGER PRIMARY KEY AUTOINCREMENT, SessionId int NOT NULL, GroupName nvarchar(100), OrderId float, OccupationalJobCd nvarchar(20), OccupationalTaskCd nvarchar(20), Description ntext, Importance float, ImportanceRounded float);
 CREATE TABLE Skill (SessionId int NOT NULL, SkillTypeId int NOT NULL, EntryId int, EffectiveLevelId int);
 CREATE TABLE SkillTaskRelationship (SessionId int NOT NULL, SkillTypeId int NOT NULL, TaskId int NOT NULL, SkillLevelId int);
 CREATE TABLE SME (SMEId INTEGER PRIMARY KEY AUTOINCREMENT, SessionId int NOT NULL, Name nvarchar(100), JobTitle nvarchar(100), CompanyName nvarchar(100), Gender nchar(1), RaceId int, Age nvarchar(3), JobStatusId int NOT NULL DEFAULT 0, EmployedYears nvarchar(3), EmployedMonths nvarchar(3), ProfiledJobYears nvarchar(3), ProfiledJobMonths nvarchar(3), RFI bit NOT NULL DEFAULT 0, AM bit NOT NULL DEFAULT 0, AT bit NOT NULL DEFAULT 0, OB bit NOT NULL DEFAULT 0, BW bit NOT NULL DEFAULT 0);
