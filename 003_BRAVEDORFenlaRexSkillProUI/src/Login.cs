@@ -42,7 +42,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI
 
                 if (analyst.Password.Length > 0)
                 {
-                    InputBox box = new InputBox(@"Please enter your password:", @"Analyst Password", 25)
+                    InputBox box = new InputBox(@"Please enter your password:", @"Analyst Password", 100)
                     {
                         MaskInput = true
                     };

@@ -40,13 +40,15 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI
             this.splitContainer1 = new SplitContainer();
             this.lblTitle = Caption("lblTitle", "Profile Details", 26, 20, true);
             this.tabControl = new TabControl();
-            this.tabSessionInfo = new TabPage() { Name = "tabSessionInfo", Text = "Session Information" };
-            this.tabCreateTasks = new TabPage() { Name = "tabCreateTasks", Text = "Create Tasks" };
-            this.tabEditTasks = new TabPage() { Name = "tabEditTasks", Text = "Edit Tasks" };
-            this.tabLinkTasks = new TabPage() { Name = "tabLinkTasks", Text = "Link Tasks" };
-            this.tabSkills = new TabPage() { Name = "tabSkills", Text = "Skills" };
-            this.tabSMEInfo = new TabPage() { Name = "tabSMEInfo", Text = "SME Information" };
+            this.tabSessionInfo = new TabPage() { Name = "tabSessionInfo", Text = "Session Information", Location = new Point(4, 22), Size = new Size(777, 594) };
+            this.tabCreateTasks = new TabPage() { Name = "tabCreateTasks", Text = "Create Tasks", Location = new Point(4, 22), Size = new Size(777, 594) };
+            this.tabEditTasks = new TabPage() { Name = "tabEditTasks", Text = "Edit Tasks", Location = new Point(4, 22), Size = new Size(777, 594) };
+            this.tabLinkTasks = new TabPage() { Name = "tabLinkTasks", Text = "Link Tasks", Location = new Point(4, 22), Size = new Size(777, 594) };
+            this.tabSkills = new TabPage() { Name = "tabSkills", Text = "Skills", Location = new Point(4, 22), Size = new Size(777, 594) };
+            this.tabSMEInfo = new TabPage() { Name = "tabSMEInfo", Text = "SME Information", Location = new Point(4, 22), Size = new Size(777, 594) };
             this.ucHelp = new UserControls.Help();
+            // Each container has its size before anchored controls go into it, so that anchoring
+            // keeps their margins as the screen grows.
             this.splitContainer1.SuspendLayout();
             this.tabControl.SuspendLayout();
             this.SuspendLayout();
@@ -61,7 +63,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI
             this.txtSessionDate = new MaskedTextBox() { Name = "txtSessionDate", Location = new Point(150, 60), Size = new Size(100, 20) };
             this.txtCity = new TextBox() { Name = "txtCity", Location = new Point(150, 90), Size = new Size(300, 20), MaxLength = 100 };
             this.ddState = new ComboBox() { Name = "ddState", Location = new Point(150, 120), Size = new Size(200, 21), DropDownStyle = ComboBoxStyle.DropDownList };
-            this.ddState.SelectionChangeCommitted += new System.EventHandler(this.ddState_SelectionChangeCommitted);
+            this.ddState.SelectedIndexChanged += new System.EventHandler(this.ddState_SelectedIndexChanged);
             this.txtStateCode = new TextBox() { Name = "txtStateCode", Location = new Point(360, 120), Size = new Size(40, 20), MaxLength = 2 };
             this.lnkDeleteSession = new LinkLabel() { Name = "lnkDeleteSession", Text = "Delete session", AutoSize = true, Location = new Point(150, 170) };
             this.lnkDeleteSession.LinkClicked += new LinkLabelLinkClickedEventHandler(this.lnkDeleteSession_LinkClicked);
@@ -147,11 +149,11 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI
             // 
             this.splitContainer1.Dock = DockStyle.Fill;
             this.splitContainer1.Name = "splitContainer1";
+            this.splitContainer1.Size = new Size(1016, 676);
+            this.splitContainer1.SplitterDistance = 805;
             this.splitContainer1.Panel1.Controls.Add(this.tabControl);
             this.splitContainer1.Panel1.Controls.Add(this.lblTitle);
             this.splitContainer1.Panel2.Controls.Add(this.ucHelp);
-            this.splitContainer1.Size = new Size(1016, 676);
-            this.splitContainer1.SplitterDistance = 805;
             this.splitContainer1.SplitterMoved += new SplitterEventHandler(this.splitContainer_SplitterMoved);
             this.ucHelp.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             this.ucHelp.BackColor = SystemColors.HotTrack;

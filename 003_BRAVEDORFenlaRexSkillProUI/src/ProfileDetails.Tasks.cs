@@ -121,7 +121,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI
                 InitializeSMEs();
         }
 
-        private void ddState_SelectionChangeCommitted(object sender, EventArgs e)
+        private void ddState_SelectedIndexChanged(object sender, EventArgs e)
         {
             txtStateCode.Text = (ddState.SelectedValue ?? "").ToString();
         }
@@ -316,7 +316,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI
 
         /// <summary>
         /// Dropped tasks join the group of the task they were dropped on (or of the last task
-        /// when dropped below it), and the tasks are renumbered.
+        /// when dropped below it), and the tasks are renumbered in the order then shown.
         /// </summary>
         void ObjectListView_ModelDropped(object sender, ModelDropEventArgs e)
         {
@@ -326,6 +326,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI
             {
                 foreach (Task task in e.SourceModels)
                     task.GroupName = target.GroupName;
+                grid.BuildList();
             }
             ReorderTasks(grid, true);
         }

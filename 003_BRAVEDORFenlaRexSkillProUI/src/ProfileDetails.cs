@@ -273,6 +273,10 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI
                         // Convert.ToDateTime in Save parses with the same culture.
                         txtSessionDate.Text = session.SessionDate.Value.ToString("MM/dd/yyyy");
                     }
+                    else
+                    {
+                        txtSessionDate.Text = "";
+                    }
                     txtCity.Text = session.City;
                     if (AssemblyFramework.FindComboBoxListItem(ddState, session.State.ToString()) != null)
                     {

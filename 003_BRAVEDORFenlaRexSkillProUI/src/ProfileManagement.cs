@@ -81,7 +81,8 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI
 
         protected override void Next_Click(object sender, EventArgs e)
         {
-            this.btnOpen_Click(sender, e);
+            if (this.btnOpen.Enabled)
+                this.btnOpen_Click(sender, e);
         }
 
         /// <summary>

@@ -18,8 +18,29 @@ namespace SkillPro.Tests
         private static void LogIn(UiDriver ui, int analystId, string password)
         {
             Select(UiDriver.Find<ObjectListView>(ui.Screen, "lvRegisteredAnalysts"), m => ((BRAVEDOR.FenlaRex.SkillPro.Common.Data.Analyst)m).AnalystId == analystId);
-            ui.Then(form => { ((InputBox)form).Response = password; form.DialogResult = DialogResult.OK; });
+            ui.Then(form => { Type(form.ActiveControl, password); form.DialogResult = DialogResult.OK; });
             ui.Click(ui.Screen, "btnNext");
+        }
+
+        /// <summary>
+        /// Types the text into the focused control key by key, as the keyboard does (WM_CHAR).
+        /// </summary>
+        private static void Type(Control focused, string text)
+        {
+            foreach (char key in text)
+                UiDriver.Invoke(focused, "WndProc", Message.Create(focused.Handle, 0x0102, (IntPtr)key, IntPtr.Zero));
+        }
+
+        /// <summary>
+        /// Drops the list's selected rows on the top half of the given row, as a mouse drag does.
+        /// </summary>
+        private static void DropOn(ObjectListView list, int row)
+        {
+            Type dragged = typeof(ObjectListView).Assembly.GetType("BRAVEDOR.Common.UI.CustomListControl.DraggedModels");
+            object models = Activator.CreateInstance(dragged, list, list.SelectedObjects);
+            System.Drawing.Rectangle bounds = list.Items[row].Bounds;
+            System.Drawing.Point at = list.PointToScreen(new System.Drawing.Point(bounds.X + 5, bounds.Y + 2));
+            UiDriver.Invoke(list, "OnDragDrop", new DragEventArgs(new DataObject(dragged.FullName, models), 0, at.X, at.Y, DragDropEffects.Move, DragDropEffects.Move));
         }
 
         [Fact]
@@ -262,8 +283,12 @@ namespace SkillPro.Tests
                 UiDriver.Invoke(details, "lnkDeleteSession_LinkClicked", null, null);
                 ui.Pump();
                 Assert.Equal("Session 2", UiDriver.Find<TextBox>(details, "txtSessionName").Text);
+                Assert.Equal(new[] { saved.Sessions[1].SessionId }, new BRAVEDOR.FenlaRex.SkillPro.Process.Profile().RetrieveProfile(saved.ProfileId).Sessions.Select(s => s.SessionId));
+
+                UiDriver.Invoke(details, "lnkDeleteSession_LinkClicked", null, null);
+                ui.Pump();
+                Assert.Equal("", UiDriver.Find<MaskedTextBox>(details, "txtSessionDate").Text);
             }
-            Assert.Equal(new[] { saved.Sessions[1].SessionId }, new BRAVEDOR.FenlaRex.SkillPro.Process.Profile().RetrieveProfile(saved.ProfileId).Sessions.Select(s => s.SessionId));
         }
 
         [Fact]
@@ -293,12 +318,19 @@ namespace SkillPro.Tests
                     setup.Objects.Cast<BRAVEDOR.FenlaRex.SkillPro.Common.Data.Task>().Select(t => t.Description));
                 Assert.Equal(new[] { "", "Task 1.2", "Task 1.3", "Task 1.4", "Task 1.5", "Deburr parts" },
                     System.IO.File.ReadAllLines(export, System.Text.Encoding.GetEncoding(1252)));
+
+                setup.SelectedIndex = 2;
+                DropOn(setup, 0);
+                ui.Pump();
+                var shown = setup.Objects.Cast<BRAVEDOR.FenlaRex.SkillPro.Common.Data.Task>().ToList();
+                Assert.Equal(new[] { "Task 1.3", "", "Task 1.2", "Task 1.4", "Task 1.5", "Deburr parts" }, shown.Select(t => t.Description));
+                Assert.Equal(new[] { 1.0, 2.0, 3.0, 4.0, 5.0, 6.0 }, shown.Select(t => t.OrderId));
                 ui.Click(details, "btnPrevious");
             }
 
             var tasks = new BRAVEDOR.FenlaRex.SkillPro.Data.Task().RetrieveTasks(sessionId);
-            Assert.Equal(new[] { "Finishing", "Machining", "Machining", "Machining", "Machining", "Machining" }, tasks.Select(t => t.GroupName));
-            Assert.Equal(new[] { "", "Task 1.2", "Task 1.3", "Task 1.4", "Task 1.5", "Deburr parts" }, tasks.Select(t => t.Description));
+            Assert.Equal(new[] { "Finishing", "Finishing", "Machining", "Machining", "Machining", "Machining" }, tasks.Select(t => t.GroupName));
+            Assert.Equal(new[] { "Task 1.3", "", "Task 1.2", "Task 1.4", "Task 1.5", "Deburr parts" }, tasks.Select(t => t.Description));
             Assert.Equal(new[] { 1.0, 2.0, 3.0, 4.0, 5.0, 6.0 }, tasks.Select(t => t.OrderId));
         }
 

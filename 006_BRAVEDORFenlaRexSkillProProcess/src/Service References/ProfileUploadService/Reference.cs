@@ -251,11 +251,26 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Process.ProfileUploadService {
         }
 
         public ProfileSummaryUploadResponse UploadProfile(string analystId, string internalId, ProfileSummary profileSummary) {
-            return base.Channel.UploadProfile(analystId, internalId, profileSummary);
+            return WithoutSynchronizationContext(() => base.Channel.UploadProfile(analystId, internalId, profileSummary));
         }
 
         public VersionCheckResponse VersionCheck(string analystId, string internalId, System.Version version) {
-            return base.Channel.VersionCheck(analystId, internalId, version);
+            return WithoutSynchronizationContext(() => base.Channel.VersionCheck(analystId, internalId, version));
+        }
+
+        /// <summary>
+        /// Makes the call with no synchronization context: under Mono a call made with the Windows
+        /// Forms thread's context now and then hangs until its timeout.
+        /// </summary>
+        private static T WithoutSynchronizationContext<T>(System.Func<T> call) {
+            System.Threading.SynchronizationContext context = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            try {
+                return call();
+            }
+            finally {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+            }
         }
     }
 }
