@@ -48,8 +48,10 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Data
             
             // Shrink needs exclusive access to the file, so it can fail while another connection
             // to the same database is open.
-            SqlCeEngine database = new SqlCeEngine(connectionString);
-            database.Shrink();
+            using (SqlCeEngine database = new SqlCeEngine(connectionString))
+            {
+                database.Shrink();
+            }
 
         }
 

@@ -219,7 +219,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Data
                      sessionId);
                     dataBase.AddInParameter(dbCommand, "@GroupName", System.Data.DbType.String,
                         task.GroupName);
-                    dataBase.AddInParameter(dbCommand, "@OrderId", System.Data.DbType.Int32,
+                    dataBase.AddInParameter(dbCommand, "@OrderId", System.Data.DbType.Double,
                         task.OrderId);
                     dataBase.AddInParameter(dbCommand, "@OccupationalJobCd",
                         System.Data.DbType.String, task.OccupationalJobCode);

@@ -23,59 +23,77 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Data
             using (TransactionScope trans = new TransactionScope())
             {
 
-                dbCommand = dataBase.GetSqlStringCommand(
-                    Queries.DeleteTaskLinksByAnalyst);
-                dataBase.AddInParameter(dbCommand, "@AnalystId",
-                        DbType.Int32, analystId);
-                dataBase.ExecuteNonQuery(dbCommand);
+                using (dbCommand = dataBase.GetSqlStringCommand(
+                    Queries.DeleteTaskLinksByAnalyst))
+                {
+                    dataBase.AddInParameter(dbCommand, "@AnalystId",
+                            DbType.Int32, analystId);
+                    dataBase.ExecuteNonQuery(dbCommand);
+                }
 
-                dbCommand = dataBase.GetSqlStringCommand(
-                    Queries.DeleteTasksByAnalyst);
-                dataBase.AddInParameter(dbCommand, "@AnalystId",
-                        DbType.Int32, analystId);
-                dataBase.ExecuteNonQuery(dbCommand);
+                using (dbCommand = dataBase.GetSqlStringCommand(
+                    Queries.DeleteTasksByAnalyst))
+                {
+                    dataBase.AddInParameter(dbCommand, "@AnalystId",
+                            DbType.Int32, analystId);
+                    dataBase.ExecuteNonQuery(dbCommand);
+                }
 
-                dbCommand = dataBase.GetSqlStringCommand(
-                    Queries.DeleteSMEsByAnalyst);
-                dataBase.AddInParameter(dbCommand, "@AnalystId",
-                        DbType.Int32, analystId);
-                dataBase.ExecuteNonQuery(dbCommand);
+                using (dbCommand = dataBase.GetSqlStringCommand(
+                    Queries.DeleteSMEsByAnalyst))
+                {
+                    dataBase.AddInParameter(dbCommand, "@AnalystId",
+                            DbType.Int32, analystId);
+                    dataBase.ExecuteNonQuery(dbCommand);
+                }
 
-                dbCommand = dataBase.GetSqlStringCommand(
-                    Queries.DeleteSkillsByAnalyst);
-                dataBase.AddInParameter(dbCommand, "@AnalystId",
-                        DbType.Int32, analystId);
-                dataBase.ExecuteNonQuery(dbCommand);
+                using (dbCommand = dataBase.GetSqlStringCommand(
+                    Queries.DeleteSkillsByAnalyst))
+                {
+                    dataBase.AddInParameter(dbCommand, "@AnalystId",
+                            DbType.Int32, analystId);
+                    dataBase.ExecuteNonQuery(dbCommand);
+                }
 
                 //Delete partners
-                dbCommand = dataBase.GetSqlStringCommand(Queries.DeletePartnersByAnalyst);
-                dataBase.AddInParameter(dbCommand, "@AnalystId",
-                        DbType.Int32, analystId);
-                dataBase.ExecuteNonQuery(dbCommand);
+                using (dbCommand = dataBase.GetSqlStringCommand(Queries.DeletePartnersByAnalyst))
+                {
+                    dataBase.AddInParameter(dbCommand, "@AnalystId",
+                            DbType.Int32, analystId);
+                    dataBase.ExecuteNonQuery(dbCommand);
+                }
 
-                dbCommand = dataBase.GetSqlStringCommand(
-                    Queries.DeleteSessionsByAnalyst);
-                dataBase.AddInParameter(dbCommand, "@AnalystId",
-                        DbType.Int32, analystId);
-                dataBase.ExecuteNonQuery(dbCommand);
+                using (dbCommand = dataBase.GetSqlStringCommand(
+                    Queries.DeleteSessionsByAnalyst))
+                {
+                    dataBase.AddInParameter(dbCommand, "@AnalystId",
+                            DbType.Int32, analystId);
+                    dataBase.ExecuteNonQuery(dbCommand);
+                }
 
-                dbCommand = dataBase.GetSqlStringCommand(
-                    Queries.DeleteProfileSkillTypesByAnalyst);
-                dataBase.AddInParameter(dbCommand, "@AnalystId",
-                        DbType.Int32, analystId);
-                dataBase.ExecuteNonQuery(dbCommand);
+                using (dbCommand = dataBase.GetSqlStringCommand(
+                    Queries.DeleteProfileSkillTypesByAnalyst))
+                {
+                    dataBase.AddInParameter(dbCommand, "@AnalystId",
+                            DbType.Int32, analystId);
+                    dataBase.ExecuteNonQuery(dbCommand);
+                }
 
-                dbCommand = dataBase.GetSqlStringCommand(
-                    Queries.DeleteProfileByAnalyst);
-                dataBase.AddInParameter(dbCommand, "@AnalystId",
-                        DbType.Int32, analystId);
-                dataBase.ExecuteNonQuery(dbCommand);
+                using (dbCommand = dataBase.GetSqlStringCommand(
+                    Queries.DeleteProfileByAnalyst))
+                {
+                    dataBase.AddInParameter(dbCommand, "@AnalystId",
+                            DbType.Int32, analystId);
+                    dataBase.ExecuteNonQuery(dbCommand);
+                }
 
-                dbCommand = dataBase.GetSqlStringCommand(
-                    Queries.DeleteAnalyst);
-                dataBase.AddInParameter(dbCommand, "@AnalystId",
-                        DbType.Int32, analystId);
-                dataBase.ExecuteNonQuery(dbCommand);
+                using (dbCommand = dataBase.GetSqlStringCommand(
+                    Queries.DeleteAnalyst))
+                {
+                    dataBase.AddInParameter(dbCommand, "@AnalystId",
+                            DbType.Int32, analystId);
+                    dataBase.ExecuteNonQuery(dbCommand);
+                }
 
                 trans.Complete();
             }

@@ -6,7 +6,7 @@ using Mono.Data.Sqlite;
 
 namespace System.Data.SqlServerCe
 {
-    public class SqlCeEngine
+    public class SqlCeEngine : IDisposable
     {
         private readonly string connectionString;
 
@@ -41,6 +41,13 @@ namespace System.Data.SqlServerCe
                     command.ExecuteNonQuery();
                 }
             }
+        }
+
+        /// <summary>
+        /// Each call opens and closes its own connection, so nothing stays open to release.
+        /// </summary>
+        public void Dispose()
+        {
         }
     }
 }

@@ -86,13 +86,14 @@ namespace SkillPro.Tests
             TestData.SaveAnalyst(514);
             ProfileProcess process = new ProfileProcess();
             Profile profile = process.Save(TestData.NewProfile(514), true);
-            profile.Sessions[1].Tasks.Insert(0, new Task("Machining", 0, "Task 2.0"));
+            profile.Sessions[1].Tasks.Insert(0, new Task("Machining", 0.5, "Task 2.0"));
             profile.Sessions[1].TasksIsDirty = true;
             profile.CurrentSessionIndex = 1;
             process.Save(profile);
 
-            Assert.Equal(new[] { "Task 2.0", "Task 2.1", "Task 2.2", "Task 2.3", "Task 2.4", "Task 2.5" },
-                process.RetrieveProfile(profile.ProfileId).Sessions[1].Tasks.Select(t => t.Description));
+            Tasks tasks = process.RetrieveProfile(profile.ProfileId).Sessions[1].Tasks;
+            Assert.Equal(new[] { "Task 2.0", "Task 2.1", "Task 2.2", "Task 2.3", "Task 2.4", "Task 2.5" }, tasks.Select(t => t.Description));
+            Assert.Equal(new[] { 0.5, 1, 2, 3, 4, 5 }, tasks.Select(t => t.OrderId));
         }
 
         [Fact]

@@ -49,9 +49,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Data.Security
                     database.AddInParameter(databaseCommand, "@Password", DbType.String, password);
                     database.AddInParameter(databaseCommand, "@AnalystId", DbType.Int32, analystId);
 
-                    database.ExecuteNonQuery(databaseCommand);
-
-                    result = 1;
+                    result = database.ExecuteNonQuery(databaseCommand);
                 }
 
                 return result;
