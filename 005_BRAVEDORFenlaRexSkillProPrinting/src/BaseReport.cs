@@ -583,7 +583,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Printing
             )
             {
                 // ...draw the string
-                StringFormat format = new StringFormat();
+                using StringFormat format = new StringFormat();
                 // Wrapping width is right minus left, so the measured height grows with narrower
                 // columns.
                 format.Alignment = StringAlignment.Near;
@@ -688,7 +688,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Printing
             // Sections use that exception to detect the end of a page.
             if ((yPos + height) < e.MarginBounds.Bottom)
             {
-                StringFormat format = new StringFormat();
+                using StringFormat format = new StringFormat();
                 format.Alignment = alignment;
 
                 // Depending on the alignment, xPos is the left edge (Near), the centre (Center) or

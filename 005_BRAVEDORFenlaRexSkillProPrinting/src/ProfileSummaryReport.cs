@@ -55,6 +55,9 @@ namespace
         /// <summary>Current offset into the list of task list items.</summary>
         private int _currentSessionTaskNumber;
 
+        /// <summary>The profiling process text did not fit below the chart.</summary>
+        private bool _profilingProcessOnNextPage;
+
         #endregion
 
         #region Constructors
@@ -96,6 +99,7 @@ namespace
                 this._reportDataSource.GetSessionIdsToReport());
             _currentSessionOffset = 0;
             _currentSessionTaskNumber = 0;
+            _profilingProcessOnNextPage = false;
 
             base.OnBeginPrint(sender, e);
         }
@@ -112,6 +116,9 @@ namespace
         protected override void OnPrintPage(int pageNumToPrint, PrintPageEventArgs e)
         {
             int top = e.MarginBounds.Top;
+            // With no sessions to report, the task list section is passed over.
+            if (this._sectionList[this._currentSectionNumber] == ProfileSummaryReportSection.SessionTaskLists && this._sessions.Count == 0)
+                this._currentSectionNumber++;
             // Each call prints exactly one page of the current section; the section handler
             // decides whether it needs another page.
             OnPrintSectionPage(this._sectionList[this._currentSectionNumber],
@@ -227,6 +234,13 @@ namespace
             // Pre-set x position in middle
             int xPos = e.MarginBounds.Left + (e.MarginBounds.Width / 2);
 
+            // A process text that did not fit below the chart gets this page to itself.
+            if (this._profilingProcessOnNextPage)
+            {
+                OnPrintProfilingProcessSectionPage(yPos, pageNumToPrint, e);
+                return;
+            }
+
             // **********
             // Header
             // **********
@@ -339,8 +353,8 @@ namespace
             // One line space
             yPos += this._normalFontHeight;
 
-            // If the process text does not fit, it sets HasMorePages, and this whole header
-            // section is laid out again from the top of the next page.
+            // If the process text does not fit, it sets HasMorePages, and the header section
+            // prints the text alone at the top of the next page.
             OnPrintProfilingProcessSectionPage(yPos, pageNumToPrint, e);
          }
 
@@ -482,7 +496,8 @@ namespace
             }
             catch (PageOverflowException)
             {
-                // The section is repeated on the next page.
+                // The text is printed on the next page.
+                this._profilingProcessOnNextPage = true;
                 e.HasMorePages = true;
             }
 

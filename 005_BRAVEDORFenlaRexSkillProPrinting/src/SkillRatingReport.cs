@@ -115,7 +115,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Printing
 			// centring happens inside that box only.
 			SizeF headerSize = e.Graphics.MeasureString(description, _normalFont, 120);
 			RectangleF rect = new RectangleF(new PointF(x, y), headerSize);
-			StringFormat format = new StringFormat();
+			using StringFormat format = new StringFormat();
 			format.Alignment = StringAlignment.Center;
 			e.Graphics.DrawString(description, _normalFont, Brushes.Black, rect, format);
 		}

@@ -45,6 +45,38 @@ namespace SkillPro.Tests
         }
 
         [Fact]
+        public void ProfileSummaryPrintsALongSkillChartAndNoSessions()
+        {
+            string folder = Directory.CreateDirectory(Path.Combine(TestData.Folder, "summary")).FullName;
+            int pages = Program.Render(ReportManager.GetReport(SkillProReportType.ProfileSummmary, new SummarySource(new[] { 1, 2 }, 3)), folder, "short-chart");
+
+            Assert.Equal(pages + 1, Program.Render(ReportManager.GetReport(SkillProReportType.ProfileSummmary, new SummarySource(new[] { 1, 2 }, 30)), folder, "long-chart"));
+            Assert.Equal(pages - 2, Program.Render(ReportManager.GetReport(SkillProReportType.ProfileSummmary, new SummarySource(new int[0], 3)), folder, "no-sessions"));
+        }
+
+        /// <summary>
+        /// The example's data source with the sessions and the number of skill chart rows given.
+        /// </summary>
+        private class SummarySource : ExampleDataSource, ISkillProReportDataSource
+        {
+            private readonly int[] sessions;
+            private readonly int chartRows;
+
+            public SummarySource(int[] sessions, int chartRows) : base(5)
+            {
+                this.sessions = sessions;
+                this.chartRows = chartRows;
+            }
+
+            public new int[] GetSessionIdsToReport() => sessions;
+
+            public new ISkillRatingsSummaryChartItem GetSkillRatingsSummaryChartItem(int itemNumber)
+            {
+                return itemNumber < chartRows ? new SkillRatingsSummaryChartItem("Skill " + itemNumber, "4", "5", "4-5") : null;
+            }
+        }
+
+        [Fact]
         public void ReadingALicenseFileIsRefused()
         {
             string file = Path.Combine(TestData.Folder, "analyst.lic");
