@@ -133,6 +133,11 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI
             }
         }
 
+        private void Login_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            ((SkillProMain)MdiParent).skillProTipsToolStripMenuItem.Click -= skillProTipsToolStripMenuItem_Click;
+        }
+
         private void Login_Load(object sender, EventArgs e)
         {
             ((SkillProMain)MdiParent).skillProTipsToolStripMenuItem.Click += skillProTipsToolStripMenuItem_Click;
@@ -148,7 +153,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI
                                 ((SkillProMain) MdiParent).CurrentUser.LastName, true);
                 ListViewItem item =
                     lvRegisteredAnalysts.FindItemWithText(((SkillProMain)MdiParent).CurrentUser.AnalystId.ToString(),
-                        false, 0, true);
+                        false, 0, false);
                 if (item != null)
                 {
                     lvRegisteredAnalysts.SelectedItem = item;
@@ -418,6 +423,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI
             this.ShowIcon = false;
             this.Text = "Welcome To SkillPro!";
             this.Load += new System.EventHandler(this.Login_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Login_FormClosed);
             this.Controls.SetChildIndex(this.splitContainer1, 0);
             this.splitContainer1.Panel1.ResumeLayout(false);
             this.splitContainer1.Panel1.PerformLayout();

@@ -512,15 +512,15 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI
                     ReorderTasks(lvTaskSetup, false);
                 taskIsDirty = true;
 
-                if (index > lvTaskSetup.Items.Count)
-                    index = lvTaskSetup.Items.Count;
+                if (index > grid.Items.Count)
+                    index = grid.Items.Count;
 
                 // Selects the row above the first removed one. If rows 2 and 3 were removed, row 1
                 // is selected. When row 0 was removed, nothing is selected.
                 if (index > 0)
                 {
-                    lvTaskSetup.SelectedItem = lvTaskSetup.Items[index - 1];
-                    lvTaskSetup.SelectedItem.EnsureVisible();
+                    grid.SelectedItem = grid.Items[index - 1];
+                    grid.SelectedItem.EnsureVisible();
                 }
                 grid.BuildGroups();
             }

@@ -104,6 +104,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI
             this.Name = "ProfileOptions";
             this.Text = "Profile Management";
             this.Load += new System.EventHandler(this.ProfileOptions_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.ProfileOptions_FormClosed);
             this.Controls.SetChildIndex(this.splitContainer1, 0);
             this.splitContainer1.Panel1.ResumeLayout(false);
             this.splitContainer1.Panel1.PerformLayout();

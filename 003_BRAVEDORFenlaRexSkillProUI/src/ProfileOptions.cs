@@ -23,6 +23,11 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI
             }
         }
 
+        private void ProfileOptions_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            ((SkillProMain)this.MdiParent).skillProTipsToolStripMenuItem.Click -= new System.EventHandler(this.skillProTipsToolStripMenuItem_Click);
+        }
+
         /// <summary>
         /// Runs when the form loads. It assumes MdiParent is a SkillProMain. It hooks this form to
         /// the parent's tips menu item so the help pane follows later toggles, then sets the pane's

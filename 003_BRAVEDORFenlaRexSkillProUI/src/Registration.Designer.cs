@@ -102,6 +102,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI
             this.ShowIcon = false;
             this.Text = "Register Analyst";
             this.Load += new System.EventHandler(this.Registration_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Registration_FormClosed);
             this.Controls.SetChildIndex(this.splitContainer1, 0);
             this.splitContainer1.Panel1.ResumeLayout(false);
             this.splitContainer1.Panel1.PerformLayout();

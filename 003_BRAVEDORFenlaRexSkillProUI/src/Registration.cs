@@ -158,6 +158,11 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI
             }
         }
 
+        private void Registration_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            ((SkillProMain)this.MdiParent).skillProTipsToolStripMenuItem.Click -= new System.EventHandler(this.skillProTipsToolStripMenuItem_Click);
+        }
+
         /// <summary>
         /// Registers txtFileLocation as required, so IsValid (through ValidateRequiredFields)
         /// blocks Next while the path is empty.

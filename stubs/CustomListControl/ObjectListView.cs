@@ -179,11 +179,12 @@ namespace BRAVEDOR.Common.UI.CustomListControl
 
         /// <summary>
         /// One row per model (an open cell edit is kept first); with groups shown, rows are ordered
-        /// by group (stable) and each group is a ListViewGroup.
+        /// by group (stable) and each group is a ListViewGroup. Selected models stay selected.
         /// </summary>
         public void BuildList()
         {
             FinishCellEdit(true);
+            IList selected = SelectedObjects;
             BeginUpdate();
             Items.Clear();
             Groups.Clear();
@@ -209,6 +210,7 @@ namespace BRAVEDOR.Common.UI.CustomListControl
                 if (grouped) item.Group = Groups[GroupKey(model)];
                 if (UseAlternatingBackColors && Items.Count % 2 == 1) item.BackColor = AlternateRowBackColor;
                 Items.Add(item);
+                if (selected.Contains(model)) item.Selected = true;
             }
             EndUpdate();
         }

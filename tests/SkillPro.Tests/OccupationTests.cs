@@ -35,11 +35,17 @@ namespace SkillPro.Tests
             try
             {
                 var jobs = UIFramework.JobList();
-                WaitFor(() => jobs.Count == 3);
+                UIFramework.JobList();
+                WaitFor(() => jobs.Count >= 3);
+                WaitFor(() => jobs.Count > 3, 1);
+                Assert.Equal(3, jobs.Count);
                 Assert.Contains(jobs, j => j.Key == "51-4041.00" && j.Value == "Machinists");
 
                 var tasks = UIFramework.TaskList();
-                WaitFor(() => tasks.Count == 7);
+                UIFramework.TaskList();
+                WaitFor(() => tasks.Count >= 7);
+                WaitFor(() => tasks.Count > 7, 1);
+                Assert.Equal(7, tasks.Count);
                 var task = tasks.Single(t => t.OccupationalTaskCode == "13301");
                 Assert.Equal("51-4041.00", task.OccupationalJobCode);
                 Assert.Equal("Machinists", task.OccupationalJobTitle);

@@ -93,6 +93,8 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI.Common
 
         static Tasks m_taskList = new Tasks();
         static List<KeyValueEntity> m_jobList = new List<KeyValueEntity>();
+        static bool m_jobsPending;
+        static bool m_tasksPending;
 
         #endregion
 
@@ -173,12 +175,13 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI.Common
         /// This runs only until its first await and then returns, so JobList() can hand back
         /// m_jobList while it is still empty; the entries appear later on the same list instance.
         /// Any failure is swallowed and leaves the list empty, so the next JobList() call tries the
-        /// request again.
+        /// request again. A call while the request is pending starts no second one.
         /// </summary>
         private static async void PopulateJobs()
         {
-            if (m_jobList.Count == 0)
+            if (m_jobList.Count == 0 && !m_jobsPending)
             {
+                m_jobsPending = true;
                 try
                 {
                     using (HttpClient client = new HttpClient())
@@ -222,13 +225,18 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI.Common
                 catch (Exception)
                 {
                 }
+                finally
+                {
+                    m_jobsPending = false;
+                }
             }
         }
 
         private static async void PopulateTasks()
         {
-            if (m_jobList.Count > 0)
+            if (m_jobList.Count > 0 && !m_tasksPending)
             {
+                m_tasksPending = true;
                 try
                 {
                     using (HttpClient client = new HttpClient())
@@ -284,6 +292,10 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI.Common
                 }
                 catch (Exception)
                 {
+                }
+                finally
+                {
+                    m_tasksPending = false;
                 }
             }
         }
@@ -477,11 +489,11 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI.Common
             }
             else if (buffer[0] == 0xfe && buffer[1] == 0xff)
             {
-                enc = Encoding.Unicode;
+                enc = Encoding.BigEndianUnicode;
             }
             else if (buffer[0] == 0 && buffer[1] == 0 && buffer[2] == 0xfe && buffer[3] == 0xff)
             {
-                enc = Encoding.UTF32;
+                enc = new UTF32Encoding(true, true);
             }
             else if (buffer[0] == 0x2b && buffer[1] == 0x2f && buffer[2] == 0x76)
             {
