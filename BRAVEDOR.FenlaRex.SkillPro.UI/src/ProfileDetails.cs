@@ -179,8 +179,6 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI
             // form.
             if (tabControl.SelectedTab != tabSMEInfo)
             {
-                BRAVEDOR.FenlaRex.SkillPro.Common.Data.Profile profile = ((SkillProMain)MdiParent).CurrentProfile;
-                BRAVEDOR.FenlaRex.SkillPro.Common.Data.Session session = profile.Sessions[profile.CurrentSessionIndex];
                 tabControl.SelectedIndex++;
             }
             else
@@ -228,7 +226,6 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI
         {
             BRAVEDOR.FenlaRex.SkillPro.Common.Data.Profile profile = ((SkillProMain)MdiParent).CurrentProfile;
             int sessionIndex = profile.CurrentSessionIndex;
-            BRAVEDOR.FenlaRex.SkillPro.Common.Data.Session session = profile.Sessions[sessionIndex];
             BRAVEDOR.FenlaRex.SkillPro.UI.SMEDetail frmDetail = new SMEDetail(profile);
             // The parameterless overload passes null, so the dialog opens without a DataSource.
             if (sme != null)
@@ -406,17 +403,17 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI
 
                         // An existing link is reused so it keeps its state. Only new links are
                         // marked dirty, plus the one passed in, which is matched by reference.
-                        LinkedTask lnkTasks1 = session.LinkedTasks.Find(lnkTsk1 => lnkTsk1.SkillTypeId == skillTypeId && lnkTsk1.TaskId == taskId);
-                        if (lnkTasks1 == null)
+                        LinkedTask linkedTask = session.LinkedTasks.Find(link => link.SkillTypeId == skillTypeId && link.TaskId == taskId);
+                        if (linkedTask == null)
                         {
-                            lnkTasks1 = new LinkedTask(skillTypeId, taskId);
-                            lnkTasks1.IsDirty = true;
+                            linkedTask = new LinkedTask(skillTypeId, taskId);
+                            linkedTask.IsDirty = true;
                         }
-                        else if (updatedLinkedTask == lnkTasks1)
+                        else if (updatedLinkedTask == linkedTask)
                         {
-                            lnkTasks1.IsDirty = true;
+                            linkedTask.IsDirty = true;
                         }
-                        lnkTasks.Add(lnkTasks1);
+                        lnkTasks.Add(linkedTask);
                     }
                 }
             }
@@ -576,7 +573,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI
             this.lvTaskRating.ShowGroups = false;
             lvTaskRating.BuildList();
 
-            #region Primary lines for "n" column widths
+            #region Hidden columns
             // A width of 0 hides these columns while keeping them in the list.
             this.colRatingCriticality.Width = 0;
             this.colRatingImportance.Width = 0;

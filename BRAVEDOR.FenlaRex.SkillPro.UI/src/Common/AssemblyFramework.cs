@@ -206,12 +206,12 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI.Common
                                 XmlSerializer xs = new XmlSerializer(typeof(BRAVEDOR.FenlaRex.SkillPro.Common.Data.ONET.occupations));
 
                                 // Deserialize object
-                                BRAVEDOR.FenlaRex.SkillPro.Common.Data.ONET.occupations job = ((BRAVEDOR.FenlaRex.SkillPro.Common.Data.ONET.occupations)xs.Deserialize(xr));
+                                BRAVEDOR.FenlaRex.SkillPro.Common.Data.ONET.occupations jobs = ((BRAVEDOR.FenlaRex.SkillPro.Common.Data.ONET.occupations)xs.Deserialize(xr));
 
                                 // Iterate through list
-                                foreach (BRAVEDOR.FenlaRex.SkillPro.Common.Data.ONET.occupationsOccupation lw in job.occupation)
+                                foreach (BRAVEDOR.FenlaRex.SkillPro.Common.Data.ONET.occupationsOccupation occupation in jobs.occupation)
                                 {
-                                    m_jobList.Add(new KeyValueEntity(lw.code, lw.title));
+                                    m_jobList.Add(new KeyValueEntity(occupation.code, occupation.title));
                                 }
                             }
                             catch (Exception ex)
@@ -390,13 +390,11 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI.Common
             switch (listType)
             {
                 case ListTypes.InformationReleases:
-                    BRAVEDOR.FenlaRex.SkillPro.Process.Profile objListProcess2 = new Process.Profile();
-                    source.DataSource = objListProcess2.RetrieveInformationReleases();
+                    source.DataSource = new Process.Profile().RetrieveInformationReleases();
                     break;
 
                 case ListTypes.JobStatus:
-                    Process.Session objListProcess3 = new Process.Session();
-                    source.DataSource = objListProcess3.RetrieveJobStatuses();
+                    source.DataSource = new Process.Session().RetrieveJobStatuses();
                     break;
 
                 case ListTypes.States:
@@ -404,26 +402,22 @@ namespace BRAVEDOR.FenlaRex.SkillPro.UI.Common
                     break;
 
                 case ListTypes.Organizations:
-                    Process.Profile objListProcess4 = new Process.Profile();
-                    source.DataSource = objListProcess4.RetrieveProfileOrganizations();
+                    source.DataSource = new Process.Profile().RetrieveProfileOrganizations();
                     // For Organizations, and also for Sessions, SelectedValue returns the display
                     // text rather than the key. Code that reads these combos must match on text.
                     comboBox.ValueMember = "Value";
                     break;
 
                 case ListTypes.ProfilePurposes:
-                    Process.Profile objListProcess = new Process.Profile();
-                    source.DataSource = objListProcess.RetrieveProfilePurposes();
+                    source.DataSource = new Process.Profile().RetrieveProfilePurposes();
                     break;
 
                 case ListTypes.Race:
-                    BRAVEDOR.FenlaRex.SkillPro.Process.Session objListProcess6 = new Process.Session();
-                    source.DataSource = objListProcess6.RetrieveRaceEthnicities();
+                    source.DataSource = new Process.Session().RetrieveRaceEthnicities();
                     break;
 
                 case ListTypes.Sessions:
-                    Process.Profile objListProcess1 = new Process.Profile();
-                    source.DataSource = objListProcess1.RetrieveProfileOrganizations();
+                    source.DataSource = new Process.Profile().RetrieveProfileOrganizations();
                     comboBox.ValueMember = "Value";
                     break;
                 // An unhandled list type binds an empty BindingSource, so the combo shows no items
