@@ -24,8 +24,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Data
         /// </summary>
         internal static string BuildDatabaseLocation(string databaseName)
         {
-            string applicationDataFolder = Path.Combine(Path.Combine(Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BRAVEDOR"), "SkillPro"), "Resources"), databaseName);
-            return  applicationDataFolder;
+            return Path.Combine(Path.Combine(Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BRAVEDOR"), "SkillPro"), "Resources"), databaseName);
         }
 
         internal static SqlCeDatabase SkillProDatabase()

@@ -161,18 +161,18 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Data
         {
             int profileId = 0;
             bool saveSessions = false;
-            String storedProcName = String.Empty;
+            String sql = String.Empty;
 
             if(profile.ProfileId == 0)
             {
                 //Using the session and recieving the session from the function allows any item marked for validation to be validated
                 //in the case where a profile number has to be created for the profile.
                 saveSessions = true;
-                storedProcName = Queries.InsertProfile;
+                sql = Queries.InsertProfile;
             }
             else
             {
-                storedProcName = Queries.UpdateProfile;
+                sql = Queries.UpdateProfile;
                 profileId = profile.ProfileId;
             }
 
@@ -232,7 +232,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Data
                  };
                 // profileId comes back as the new identity after an insert. For an update the id
                 // already on the profile is kept in its place.
-                dataBase.ExecuteNonQuerySql(storedProcName, out profileId, dbParameters);
+                dataBase.ExecuteNonQuerySql(sql, out profileId, dbParameters);
                 if (profile.ProfileId > 0)
                 {
                     profileId = profile.ProfileId;

@@ -296,8 +296,8 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Data
                                     if (skillLevelId > 0)
                                         skillLevelDesc = dataReader["SkillTypeRatingDesc"].ToString();
 
-                                    LinkedTask sessionSkill = new LinkedTask(skillTypeId, skillTypeDesc, taskId, skillReason, skillLevelId, skillLevelReason, skillLevelDesc);
-                                    session.LinkedTasks.Add(sessionSkill);
+                                    LinkedTask linkedTask = new LinkedTask(skillTypeId, skillTypeDesc, taskId, skillReason, skillLevelId, skillLevelReason, skillLevelDesc);
+                                    session.LinkedTasks.Add(linkedTask);
                                 }
                                 dataReader.Close();
                             }

@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data.SqlCe;
 using BRAVEDOR.FenlaRex.SkillPro.Common.Data;
-using sCMN = BRAVEDOR.FenlaRex.SkillPro.Common;
 using BRAVEDOR.FenlaRex.SkillPro.Data.SQLQueries;
 
 
@@ -30,7 +29,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Data
       }
     }
 
-    #region Generrics
+    #region Generics
 
     /// <summary>
     /// Opens the shared database, runs the named query and returns id/description pairs, with a
