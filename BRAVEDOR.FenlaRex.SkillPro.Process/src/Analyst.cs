@@ -12,7 +12,6 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Process
     {
         public Analyst()
         {
-            BRAVEDOR.FenlaRex.SkillPro.Data.User user = new BRAVEDOR.FenlaRex.SkillPro.Data.User();
         }
 
         /// <summary>
@@ -40,10 +39,10 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Process
 
             // The user is saved with an encrypted fixed password rather than one taken from the
             // analyst object.
-            string strEncryptedPasswrod = Encryption.StrongEncryption("DEFAULT_PASSWORD_PLACEHOLDER");
+            string encryptedPassword = Encryption.StrongEncryption("DEFAULT_PASSWORD_PLACEHOLDER");
 
             BRAVEDOR.FenlaRex.SkillPro.Data.User dataUser = new BRAVEDOR.FenlaRex.SkillPro.Data.User();
-            dataUser.SaveLicensedUser(user, strEncryptedPasswrod);
+            dataUser.SaveLicensedUser(user, encryptedPassword);
         }
 
         /// <summary>
@@ -73,10 +72,10 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Process
 
             // Must use the same input string as SaveLicensedUser or this lookup will not match the
             // saved user.
-            string strEncryptedPasswrod = Encryption.StrongEncryption("DEFAULT_PASSWORD_PLACEHOLDER");
+            string encryptedPassword = Encryption.StrongEncryption("DEFAULT_PASSWORD_PLACEHOLDER");
 
             BRAVEDOR.FenlaRex.SkillPro.Data.User user = new BRAVEDOR.FenlaRex.SkillPro.Data.User();
-            return user.RetrieveLicensedUser(userId, strEncryptedPasswrod);
+            return user.RetrieveLicensedUser(userId, encryptedPassword);
         }
         /// <summary>
         /// Deletes the specified licensed user

@@ -319,7 +319,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Process
         /// </summary>
         private string CalculateProfileNumber(int analystId)
         {
-            return DateTime.Now.ToString("yyMMddHHmm") + analystId.ToString().PadLeft(4, Convert.ToChar("0"));
+            return DateTime.Now.ToString("yyMMddHHmm") + analystId.ToString().PadLeft(4, '0');
         }
 
         #endregion Calculate Methods
@@ -496,17 +496,17 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Process
                         if (linkedTask.TaskId == sessionTask.Id)
                         {
                             AssociatedSkill associatedSkill = new AssociatedSkill();
-                            associatedSkill.AssociatedSkillId = Convert.ToInt32(linkedTask.SkillTypeId);
+                            associatedSkill.AssociatedSkillId = linkedTask.SkillTypeId;
                             associatedSkill.AssociatedSkillDescription = linkedTask.SkillTypeDesc;
 
-                            Session dataSession = new Session();
+                            Session processSession = new Session();
                             List<KeyValueEntity> levels = new List<KeyValueEntity>();
                             // A skill level lookup happens only for a positive level. Otherwise
                             // sLevel stays empty and SkillLevelId is sent as an empty string
                             // rather than "0".
                             if (IsNumeric(linkedTask.SkillLevelId) && linkedTask.SkillLevelId > 0)
                             {
-                                levels = dataSession.SkillTypeRatings(linkedTask.SkillTypeId);
+                                levels = processSession.SkillTypeRatings(linkedTask.SkillTypeId);
                             }
 
                             string sLevel = string.Empty;
@@ -573,7 +573,6 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Process
                     SubjectMatterExpert expert = new SubjectMatterExpert();
                     expert.Name = sme.Name;
                     expert.JobTitle = sme.JobTitle;
-                    expert.Name = sme.Name;
                     expert.Gender = sme.Gender;
 
                     // Numeric fields that are not numeric are sent as 0, so a blank age and an age
@@ -711,7 +710,7 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Process
 
             // When no task reaches the threshold, skillPercent stays 0, so there is no division by
             // zero.
-            if (sessionTaskImportance > 0) { skillPercent = Convert.ToSingle((Double)linkedTaskImportance / (Double)sessionTaskImportance) * 100; }
+            if (sessionTaskImportance > 0) { skillPercent = Convert.ToSingle((Double)linkedTaskImportance / sessionTaskImportance) * 100; }
         }
         #endregion Upload Profile
     }

@@ -54,8 +54,8 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Process
         public SMEs RetrieveSMEs(int sessionId)
         {
             // No session id check, so zero or negative ids go straight to the query.
-            Data.SME sMe = new Data.SME();
-            return sMe.RetrieveSMEs(sessionId);
+            Data.SME sme = new Data.SME();
+            return sme.RetrieveSMEs(sessionId);
         }
 
         /// <summary>
@@ -65,8 +65,8 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Process
         /// <returns>SME object</returns>
         public BRAVEDOR.FenlaRex.SkillPro.Common.Data.SME RetrieveSME(int smeId)
         {
-            Data.SME sMe = new Data.SME();
-            return sMe.RetrieveSME(smeId);
+            Data.SME sme = new Data.SME();
+            return sme.RetrieveSME(smeId);
         }
         
         /// <summary>
@@ -85,8 +85,8 @@ namespace BRAVEDOR.FenlaRex.SkillPro.Process
         public void DeleteSME(int smeId)
         {
             // Deletion is not validated; an id of zero reaches the data layer.
-            Data.SME sME = new BRAVEDOR.FenlaRex.SkillPro.Data.SME();
-            sME.DeleteSME(smeId);
+            Data.SME sme = new BRAVEDOR.FenlaRex.SkillPro.Data.SME();
+            sme.DeleteSME(smeId);
         }
     }    
 }
