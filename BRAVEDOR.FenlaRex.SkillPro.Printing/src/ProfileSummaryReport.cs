@@ -247,11 +247,11 @@ namespace
             DateTime now = DateTime.Now;
 
             // Same time and date format as the BaseReport header.
-            string dfw = String.Format("{0}, {1}",
+            string nowStr = String.Format("{0}, {1}",
                 now.ToString("T"), now.ToString("D"));
 
             // Stamp in upper-right corner
-            DrawString(dfw, yPos, e.MarginBounds.Right, StringAlignment.Far, e);
+            DrawString(nowStr, yPos, e.MarginBounds.Right, StringAlignment.Far, e);
 
             // Label on its own line
             DrawString("Prepared by:",
